@@ -165,7 +165,7 @@ namespace LicenseManager
         }
         private string GetSelectedKey()
         {
-            return licenseDataGridView.SelectedRows[0].Cells[1].Value.ToString();
+            return licenseDataGridView.SelectedRows[0].Cells[4].Value.ToString();
         }
 
         /// <summary>
@@ -473,6 +473,7 @@ namespace LicenseManager
             DataGridViewCellStyle rowHeadersCellStyle = new DataGridViewCellStyle();
             this.activateButton = new Button();
             this.exitButton = new Button();
+            this.deleteButton = new Button();
             this.licenseDataGridView = new DataGridView();
             this.Product = new DataGridViewTextBoxColumn();
             this.Available_licenses = new DataGridViewTextBoxColumn();
@@ -502,6 +503,13 @@ namespace LicenseManager
             this.exitButton.Name = "exitButton";
             this.exitButton.UseVisualStyleBackColor = true;
             this.exitButton.Click += new EventHandler(this.ExitButton_Click);
+            // 
+            // deleteButton
+            // 
+            resources.ApplyResources(this.deleteButton, "deleteButton");
+            this.deleteButton.Name = "deleteButton";
+            this.deleteButton.UseVisualStyleBackColor = true;
+            this.deleteButton.Click += new EventHandler(this.DeleteButton_Click);
             // 
             // licenseDataGridView
             // 
@@ -614,6 +622,7 @@ namespace LicenseManager
             this.Controls.Add(this.label2);
             this.Controls.Add(this.licenseDataGridView);
             this.Controls.Add(this.exitButton);
+            this.Controls.Add(this.deleteButton);
             this.Controls.Add(this.activateButton);
             this.Name = "LicenseManagerForm";
             this.SizeGripStyle = SizeGripStyle.Show;
@@ -628,6 +637,7 @@ namespace LicenseManager
 
         private Button activateButton;
         private Button exitButton;
+        private Button deleteButton;
         private DataGridView licenseDataGridView;
         private Label label2;
         private Label machineIdLabel;
