@@ -31,7 +31,8 @@ namespace LicenseManager.Tests
         {
             form?.Dispose();
             ScenarioCloudManager.Get().IsLoggedIn = false;
-            File.Delete(storeFile);
+            foreach (var file in Directory.GetFiles(Path.GetDirectoryName(storeFile), Path.GetFileName(storeFile) + "*"))
+                File.Delete(file);
         }
 
         [Fact]
@@ -96,7 +97,6 @@ namespace LicenseManager.Tests
                 keyDialog => find<Button>(keyDialog, "cancelButton").PerformClick(),
                 messageBox(Resources.UnableToStoreLicenseDueToMissingAdminRights, DialogResult.OK));
             Directory.Delete(storeFile);
-            File.Create(storeFile).Dispose();
         }
 
         [Fact]
