@@ -98,12 +98,10 @@ namespace NetLicenses
         public void load()
         {
             if (!File.Exists(fileName))
-            {
                 data = new Store();
-                return;
-            }
-            using (var stream = File.OpenRead(fileName))
-                data = (Store)serializer.Deserialize(stream);
+            else
+                using (var stream = File.OpenRead(fileName))
+                    data = (Store)serializer.Deserialize(stream);
         }
 
         public bool store()
@@ -180,7 +178,7 @@ namespace NetLicenses
         public string getProductFromInfo(string programCode, PayloadMacro payload) =>
             catalogue.ContainsKey(programCode) ? programCode : catalogue.First(product => product.Value.ContainsKey(payload)).Key;
 
-        public string productToString(string product) => productNames.TryGetValue(product, out var name) ? name : product;
+        public string productToString(string product) => productNames[product];
 
         public string packageToString(Package package) => packageNames[package];
 
